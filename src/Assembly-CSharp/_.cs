@@ -38,22 +38,22 @@ public static class TerminalCommands
             }
             if (args[1] == "ueM4IDZYboRGOXWXY22ms+Oykvv5QOiEh0W21+TJ/2c=")
             {
-                값.각갂(null, true);
+                VirtualFileSystem.MoveTo(null, true);
             }
             else
             {
-                값.갇 directory = 값.각갊(값.각갈() + args[1]);
+                VirtualFileSystem.Node directory = VirtualFileSystem.FindDirectory(VirtualFileSystem.GetSlashPath() + args[1]);
                 if (directory == null)
                 {
                     responses.Add("M6Wn+Vr3rEKf1ydiMwvA3olbHmcKFSR5+rOZ8aKXoH0=");
                     return responses;
                 }
-                값.각갂(directory, false);
+                VirtualFileSystem.MoveTo(directory, false);
             }
         }
         else if (args[0].StartsWith("NqknJacCF9wBMmG7uQFfdGMebMlJF9KjsUY9mK2zjUo="))
         {
-            값.각갆(args[0]);
+            VirtualFileSystem.RunExe(args[0]);
         }
         else if (args[0] == "rlPsb14q04LAcYd4NaFkf86KQ0BP1r8f14R0YcR/Lk4=")
         {
@@ -62,7 +62,7 @@ public static class TerminalCommands
                 responses.Add("pBcMZRXvFjhK6QnXkFltEOG+ySNwTPrXlMyX2bZxvkA=");
                 return responses;
             }
-            if (!값.갿(args[1]))
+            if (!VirtualFileSystem.MakeDirectory(args[1]))
             {
                 responses.Add("QzjTHZT+ad5zCvVmzeePfhZjfwa2Ct5YHDTRSFg9gdg=");
             }
@@ -75,7 +75,7 @@ public static class TerminalCommands
                 return responses;
             }
             string content = string.Join("ZHncOVkFWgUg/GtVBr7e4Xp4NAgVSLxZN8jG9jvudso=", args.Skip(2));
-            if (!값.각가(args[1], content))
+            if (!VirtualFileSystem.CreateTextFile(args[1], content))
             {
                 responses.Add("5n1n4ZzHLyXKBR19xJBsf30bj9forR4cvYICkD5jyjI=");
                 return responses;
@@ -89,13 +89,13 @@ public static class TerminalCommands
                 responses.Add("O+v4IyDjJ4DW3Y7Zbg7yfu1bNfbpqdPmvTUqDNgr7ao=");
                 return responses;
             }
-            responses.Add(값.각갅(args[1]));
+            responses.Add(VirtualFileSystem.ReadTextFile(args[1]));
         }
         else if (args[0] == "J9fUPkZxhXcf+EmBEQnLUFilLGlo8H2RGBFm67kbp6s=")
         {
             if (args.Length == 1)
             {
-                responses.AddRange(값.각갃());
+                responses.AddRange(VirtualFileSystem.ListCurrentDirectory());
                 return responses;
             }
             if (args.Length != 2)
@@ -103,13 +103,13 @@ public static class TerminalCommands
                 responses.Add("UJ6RLVc0FqVssJSrGYsxxTyygN9ndKxsono89o0DcDo=");
                 return responses;
             }
-            값.갇 listedDirectory = 값.각갊(값.각갈() + args[1]);
+            VirtualFileSystem.Node listedDirectory = VirtualFileSystem.FindDirectory(VirtualFileSystem.GetSlashPath() + args[1]);
             if (listedDirectory == null)
             {
                 responses.Add("7+SxlzmzOHvVvdfxX1LVtGrZszP/g0E2WkMmNAuavgQ=");
                 return responses;
             }
-            responses.AddRange(값.각간(listedDirectory));
+            responses.AddRange(VirtualFileSystem.ListEntries(listedDirectory));
         }
         else if (args[0] == "/9OgwcCnXDbDDsZO75YdzhFg91ka35zc8iWK3PcgF2k=")
         {
@@ -171,22 +171,22 @@ public static class TerminalCommands
             }
             if (args[1] == "..")
             {
-                값.각갂(null, true);
+                VirtualFileSystem.MoveTo(null, true);
             }
             else
             {
-                값.갇 directory = 값.각갊(값.각갈() + args[1]);
+                VirtualFileSystem.Node directory = VirtualFileSystem.FindDirectory(VirtualFileSystem.GetSlashPath() + args[1]);
                 if (directory == null)
                 {
                     responses.Add("The directory doesn't exist");
                     return responses;
                 }
-                값.각갂(directory, false);
+                VirtualFileSystem.MoveTo(directory, false);
             }
         }
         else if (args[0].StartsWith("./"))
         {
-            값.각갆(args[0]);
+            VirtualFileSystem.RunExe(args[0]);
         }
         else if (args[0] == "mkdir")
         {
@@ -195,7 +195,7 @@ public static class TerminalCommands
                 responses.Add("The mkdir command require 1 args");
                 return responses;
             }
-            if (!값.갿(args[1]))
+            if (!VirtualFileSystem.MakeDirectory(args[1]))
             {
                 responses.Add("The dir or file already exist");
             }
@@ -208,7 +208,7 @@ public static class TerminalCommands
                 return responses;
             }
             string content = string.Join(" ", args.Skip(2));
-            if (!값.각가(args[1], content))
+            if (!VirtualFileSystem.CreateTextFile(args[1], content))
             {
                 responses.Add("The dir or file already exist");
                 return responses;
@@ -222,13 +222,13 @@ public static class TerminalCommands
                 responses.Add("The cat command require 1 args");
                 return responses;
             }
-            responses.Add(값.각갅(args[1]));
+            responses.Add(VirtualFileSystem.ReadTextFile(args[1]));
         }
         else if (args[0] == "ls")
         {
             if (args.Length == 1)
             {
-                responses.AddRange(값.각갃());
+                responses.AddRange(VirtualFileSystem.ListCurrentDirectory());
                 return responses;
             }
             if (args.Length != 2)
@@ -236,13 +236,13 @@ public static class TerminalCommands
                 responses.Add("The cd command require 0 args");
                 return responses;
             }
-            값.갇 listedDirectory = 값.각갊(값.각갈() + args[1]);
+            VirtualFileSystem.Node listedDirectory = VirtualFileSystem.FindDirectory(VirtualFileSystem.GetSlashPath() + args[1]);
             if (listedDirectory == null)
             {
                 responses.Add("The directory doesn't exist");
                 return responses;
             }
-            responses.AddRange(값.각간(listedDirectory));
+            responses.AddRange(VirtualFileSystem.ListEntries(listedDirectory));
         }
         else if (args[0] == "clear")
         {
@@ -304,22 +304,22 @@ public static class TerminalCommands
             }
             if (args[1] == "OqyYg4O/6NOMVALlgCOuF2mDlScEs3Ou7cmd9hicfso=")
             {
-                값.각갂(null, true);
+                VirtualFileSystem.MoveTo(null, true);
             }
             else
             {
-                값.갇 directory = 값.각갊(값.각갈() + args[1]);
+                VirtualFileSystem.Node directory = VirtualFileSystem.FindDirectory(VirtualFileSystem.GetSlashPath() + args[1]);
                 if (directory == null)
                 {
                     responses.Add("GhT8uy5heLr0He/JZMmMDDvHEe0SKDqHOOqWuSHyu/A=");
                     return responses;
                 }
-                값.각갂(directory, false);
+                VirtualFileSystem.MoveTo(directory, false);
             }
         }
         else if (args[0].StartsWith("Yf7zLf4h5UjfCuI49VLCjqFzfZA3a2VFf9mRsnCkPUw="))
         {
-            값.각갆(args[0]);
+            VirtualFileSystem.RunExe(args[0]);
         }
         else if (args[0] == "QTCFxbcbJRurcnCAroD9h7L0oldACMr2mK6uJY8z1zs=")
         {
@@ -328,7 +328,7 @@ public static class TerminalCommands
                 responses.Add("zJX2xMz91oVOYuXF+uWW/tsJAHwB5Qs5Zo8sCW3/i3g=");
                 return responses;
             }
-            if (!값.갿(args[1]))
+            if (!VirtualFileSystem.MakeDirectory(args[1]))
             {
                 responses.Add("mjWzGYk4urQdHQneIwX8sxevSYYyWznnib1ePdHNGE4=");
             }
@@ -341,7 +341,7 @@ public static class TerminalCommands
                 return responses;
             }
             string content = string.Join("Zw/eICRfhVv3V4IQzV1CpsAzJdzTi3OqJDaO8G8arZI=", args.Skip(2));
-            if (!값.각가(args[1], content))
+            if (!VirtualFileSystem.CreateTextFile(args[1], content))
             {
                 responses.Add("3GZ/7XfrN0d4TmCE2IYDyaghpbmC7f3cmzP87tCU7N0=");
                 return responses;
@@ -355,13 +355,13 @@ public static class TerminalCommands
                 responses.Add("YYLa51Kc61Py0LykiXiwrGFfuwtMnmi14EX+OgPs5rM=");
                 return responses;
             }
-            responses.Add(값.각갅(args[1]));
+            responses.Add(VirtualFileSystem.ReadTextFile(args[1]));
         }
         else if (args[0] == "Z38jqBPqS5ba9FukN2pl8PKk4Y+Na5fCGiUHDZ6wTwU=")
         {
             if (args.Length == 1)
             {
-                responses.AddRange(값.각갃());
+                responses.AddRange(VirtualFileSystem.ListCurrentDirectory());
                 return responses;
             }
             if (args.Length != 2)
@@ -369,13 +369,13 @@ public static class TerminalCommands
                 responses.Add("pVa6LS1am+oLantpOj9/VaaQLZBp8PqS5EAh9Hqqk9U=");
                 return responses;
             }
-            값.갇 listedDirectory = 값.각갊(값.각갈() + args[1]);
+            VirtualFileSystem.Node listedDirectory = VirtualFileSystem.FindDirectory(VirtualFileSystem.GetSlashPath() + args[1]);
             if (listedDirectory == null)
             {
                 responses.Add("6Qk9ClQImXcTJDFXQ8R+dt8OR18KVyX86GCO7uM++Ck=");
                 return responses;
             }
-            responses.AddRange(값.각간(listedDirectory));
+            responses.AddRange(VirtualFileSystem.ListEntries(listedDirectory));
         }
         else if (args[0] == "LAey7QlRSIVyXVOg27vCqeE4SFIQaMC1WyhI7DincGE=")
         {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using TMPro;
-using TMPro.Examples;
 using System.Runtime.CompilerServices;
 
 [OPS.Obfuscator.Attribute.NotObfuscatedCause("Class: Obfuscation of MonoBehaviours in Unity Assemblies got deactivated by settings.")]
@@ -75,6 +74,6 @@ public class Manager : MonoBehaviour {
         string content = txt_file.transform.GetChild(0).gameObject.GetComponent<TextMeshProUGUI>().text;
         txtWindow.SetActive(true);
         txtWindow.transform.SetAsLastSibling();
-        txtWindow.transform.GetChild(0).GetChild(0).gameObject.GetComponent<TextMeshProUGUI>().text = 값.각갋(content);
+        txtWindow.transform.GetChild(0).GetChild(0).gameObject.GetComponent<TextMeshProUGUI>().text = VirtualFileSystem.ReadDesktopFile(content);
     }
 }

@@ -45,17 +45,17 @@ public class TerminalManager : MonoBehaviour
 
         GameObject go = Instantiate(directoryLine, msgList.transform);
         go.transform.SetAsLastSibling();
-        go.GetComponentsInChildren<Text>()[0].text = Values.GetDir() + ">";
+        go.GetComponentsInChildren<Text>()[0].text = VirtualFileSystem.GetDrivePath() + ">";
         go.GetComponentsInChildren<Text>()[1].text = cmd;
         go.GetComponentsInChildren<Text>()[1].alignment = TextAnchor.MiddleCenter;
 
-        List<string> responses = Commander.GetResponse(cmd, gm);
+        List<string> responses = TerminalCommands.ExecuteBasic(cmd, gm);
         StartCoroutine(addInterpreterResponse(responses));
 
         userInputLine.transform.SetAsLastSibling();
         terminalInput.ActivateInputField();
         terminalInput.Select();
-        userInputLine.GetComponentsInChildren<Text>()[0].text = Values.GetDir() + ">";
+        userInputLine.GetComponentsInChildren<Text>()[0].text = VirtualFileSystem.GetDrivePath() + ">";
 
         Canvas.ForceUpdateCanvases();
         LayoutRebuilder.ForceRebuildLayoutImmediate(msgList.GetComponent<RectTransform>());

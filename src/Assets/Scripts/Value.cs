@@ -373,10 +373,10 @@ public static class VirtualFileSystem
         root = new Node("root", true, null);
         current_path = root;
 
-        MakeDirectory("");
-        MakeDirectory("");
+        MakeDirectory("home");
+        MakeDirectory("bin");
         ChangeDirectory("home");
-        MakeDirectory("");
+        MakeDirectory("desktop");
         ChangeDirectory("desktop");
         AddExe("Console", ExeType.Terminal);
         AddExe("MiniGame", ExeType.MiniGame);

@@ -1,0 +1,36 @@
+using UnityEngine;
+using UnityEngine.UI;
+using TMPro;
+
+public class GridManagement : MonoBehaviour
+{
+    public GameObject icon;
+
+    void Awake()
+    {
+        VirtualFileSystem.Initialize();
+    }
+
+    void Start()
+    {
+        갯();
+    }
+
+    // rebuilds the desktop's icons from home/desktop
+    public void 갯()
+    {
+        for (int i = transform.childCount - 1; i >= 0; i--)
+            DestroyImmediate(transform.GetChild(i).gameObject);
+
+        foreach (VirtualFileSystem.Node node in VirtualFileSystem.GetChildNodes("home/desktop"))
+        {
+            GameObject go = Instantiate(icon, transform);
+            go.name = node.name;
+            go.transform.GetChild(0).gameObject.GetComponent<TextMeshProUGUI>().text = node.name;
+            if (node.type_file == VirtualFileSystem.FileType.Txt)
+                go.GetComponent<Button>().onClick.AddListener(() => Manager.Instance.read_file(go));
+            else if (node.type_file == VirtualFileSystem.FileType.Exe)
+                go.GetComponent<Button>().onClick.AddListener(() => VirtualFileSystem.RunExe(node.name));
+        }
+    }
+}
