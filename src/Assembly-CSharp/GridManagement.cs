@@ -30,7 +30,16 @@ public class GridManagement : MonoBehaviour
             if (node.type_file == VirtualFileSystem.FileType.Txt)
                 go.GetComponent<Button>().onClick.AddListener(() => Manager.Instance.read_file(go));
             else if (node.type_file == VirtualFileSystem.FileType.Exe)
-                go.GetComponent<Button>().onClick.AddListener(() => VirtualFileSystem.RunExe(node.name));
+                go.GetComponent<Button>().onClick.AddListener(() => Run(node));
         }
+    }
+
+    // an exe runs in its own directory, whatever the terminal's is
+    void Run(VirtualFileSystem.Node exe)
+    {
+        VirtualFileSystem.Node terminalPath = VirtualFileSystem.current_path;
+        VirtualFileSystem.current_path = exe.parent_node;
+        VirtualFileSystem.RunExe(exe.name);
+        VirtualFileSystem.current_path = terminalPath;
     }
 }
