@@ -87,7 +87,7 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>() => Tree().SelectMany(g => g.components.OfType<T>()).ToArray();
 
         internal IEnumerable<GameObject> Tree() =>
-            new[] { this }.Concat(transform.children.ToList().SelectMany(c => c.gameObject.Tree()));
+            new[] { this }.Concat(transform.children.SelectMany(c => c.gameObject.Tree()));
 
         Component Attach(Component component)
         {
@@ -396,7 +396,7 @@ namespace UnityEngine
             public float until;
         }
 
-        internal static List<GameObject> Objects() => roots.ToList().SelectMany(t => t.gameObject.Tree()).ToList();
+        internal static List<GameObject> Objects() => roots.SelectMany(t => t.gameObject.Tree()).ToList();
 
         // whether a coroutine of this behaviour is still running
         public static bool Running(MonoBehaviour owner) => routines.Any(r => r.owner == owner);
