@@ -83,8 +83,10 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-        // itself first, then its children depth-first in sibling order
-        public T[] GetComponentsInChildren<T>() => Tree().SelectMany(g => g.components.OfType<T>()).ToArray();
+        // itself first, then its children depth-first in sibling order; as in Unity, a destroyed object throws
+        public T[] GetComponentsInChildren<T>() => destroyed
+            ? throw new MissingReferenceException("the GameObject " + name + " is destroyed and still used")
+            : Tree().SelectMany(g => g.components.OfType<T>()).ToArray();
 
         internal IEnumerable<GameObject> Tree() =>
             new[] { this }.Concat(transform.children.SelectMany(c => c.gameObject.Tree()));
@@ -103,6 +105,13 @@ namespace UnityEngine
             foreach (Transform child in transform.children)
                 child.gameObject.Copy().transform.parent = copy.transform;
             return copy;
+        }
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message)
+        {
         }
     }
 
@@ -130,6 +139,8 @@ namespace UnityEngine
 
         // runs to the first yield at once
         public void StartCoroutine(IEnumerator routine) => PlayerLoop.Step(new PlayerLoop.Routine { owner = this, body = routine });
+
+        public void StopAllCoroutines() => PlayerLoop.routines.RemoveAll(r => r.owner == this);
     }
 
     public class Transform : Component
@@ -387,7 +398,7 @@ namespace UnityEngine
         public static float time => frameCount * step;
         internal static readonly List<Transform> roots = new List<Transform>();
         internal static readonly List<Object> destroyQueue = new List<Object>();
-        static readonly List<Routine> routines = new List<Routine>();
+        internal static readonly List<Routine> routines = new List<Routine>();
 
         internal class Routine
         {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -32,12 +33,11 @@ public class DesktopTests
         Input.pressed.Add(KeyCode.Return);
         Host.Frames(1);
         Assert.Equal("H", Host.TerminalLines()[^2]);
-        Host.Frames(100);
 
-        List<string> lines = Run("hello");
+        List<string> lines = Run("hello"); // while help's answer is typed
         Assert.Equal("Hi! Welcome to UnityOS Terminal.", lines[1]);
-        Assert.StartsWith("Here there is a list of commands:\nls \ncat \nmkdir \nmkfile \ncd ", lines[2]);
-        Assert.Equal("Command not found. Type help for a list of commands", lines[^2]);
+        Assert.Equal("Command not found. Type help for a list of commands", lines[3]);
+        Assert.StartsWith("Here there is a list of commands:\nls \ncat \nmkdir \nmkfile \ncd ", lines[^2]);
     }
 
     [Fact]
@@ -89,7 +89,17 @@ public class DesktopTests
     [Fact]
     public void ClearKeepsOnlyTheInputLine()
     {
-        Assert.Equal(new[] { "C:\\root> " }, Run("help", "ls", "clear"));
+        TextWriter log = Console.Error;
+        var errors = new StringWriter();
+        Console.SetError(errors);
+        Run("ls");
+        Host.Find<TerminalManager>().terminalInput.text = "help"; // cleared while its answer is typed
+        Input.pressed.Add(KeyCode.Return);
+        Host.Frames(1);
+        List<string> lines = Run("clear");
+        Console.SetError(log);
+        Assert.Equal(new[] { "C:\\root> " }, lines);
+        Assert.Equal("", errors.ToString());
     }
 
     [Fact]

@@ -148,10 +148,10 @@ public static class TerminalCommands
 
     public static List<string> ExecuteBasic(string input, GridManagement gm)
     {
-        responses.Clear();
+        responses = new List<string>();
         string[] args = input.Split();
 
-        if (args.Length == 0)
+        if (string.IsNullOrWhiteSpace(input))
         {
             responses.Add("No command sent");
             return responses;

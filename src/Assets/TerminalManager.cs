@@ -73,6 +73,7 @@ public class TerminalManager : MonoBehaviour
 
     public void clearScreen()
     {
+        StopAllCoroutines();
         Transform transformComponent = msgList.transform;
         for (int i = 0; i < transformComponent.childCount; i++)
         {

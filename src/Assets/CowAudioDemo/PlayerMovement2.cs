@@ -37,6 +37,18 @@ public class PlayerMovement2 : MonoBehaviour
         {
             movimento[0] = 0;
         }
+        if (Input.GetKey("d"))//move right
+        {
+            movimento[1] = 1;
+        }
+        if (Input.GetKey("a"))//move left
+        {
+            movimento[1] = -1;
+        }
+        if (!Input.GetKey("a") && !Input.GetKey("d"))
+        {
+            movimento[1] = 0;
+        }
         if (movimento[0] != 0 || movimento[1] != 0)
         {
             LastMove[0] = movimento[0];

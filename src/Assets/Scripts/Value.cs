@@ -268,7 +268,7 @@ public static class VirtualFileSystem
             if (current_path.parent_node != null)
             {
                 current_path = current_path.parent_node;
-                return false;
+                return true;
             }
         }
 
