@@ -13,11 +13,11 @@ public class GridManagement : MonoBehaviour
 
     void Start()
     {
-        갯();
+        RebuildIcons();
     }
 
     // rebuilds the desktop's icons from home/desktop
-    public void 갯()
+    public void RebuildIcons()
     {
         for (int i = transform.childCount - 1; i >= 0; i--)
             DestroyImmediate(transform.GetChild(i).gameObject);

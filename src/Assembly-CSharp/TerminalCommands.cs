@@ -10,7 +10,7 @@ public static class TerminalCommands
 
     internal static bool IsSudoPassword(string password)
     {
-        return 갛.갂각(password);
+        return SudoAccess.CheckPassword(password);
     }
 
     public static List<string> ExecuteStageOne(string input, GridManagement gm)
@@ -80,7 +80,7 @@ public static class TerminalCommands
                 responses.Add("5n1n4ZzHLyXKBR19xJBsf30bj9forR4cvYICkD5jyjI=");
                 return responses;
             }
-            gm.갯();
+            gm.RebuildIcons();
         }
         else if (args[0] == "haBviVf8RLJIDj4QKj6VpltHeSBen+I5XksjGcWe52c=")
         {
@@ -213,7 +213,7 @@ public static class TerminalCommands
                 responses.Add("The dir or file already exist");
                 return responses;
             }
-            gm.갯();
+            gm.RebuildIcons();
         }
         else if (args[0] == "cat")
         {
@@ -346,7 +346,7 @@ public static class TerminalCommands
                 responses.Add("3GZ/7XfrN0d4TmCE2IYDyaghpbmC7f3cmzP87tCU7N0=");
                 return responses;
             }
-            gm.갯();
+            gm.RebuildIcons();
         }
         else if (args[0] == "qfA0Z95VL9X83mOFK+7SnTPFSE109A/vaKNRQ+5JduM=")
         {

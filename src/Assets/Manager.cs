@@ -37,7 +37,7 @@ public class Manager : MonoBehaviour {
     [OPS.Obfuscator.Attribute.NotObfuscatedCause("Because the method might be a gui method.")]
     public void start_Simulation()
     {
-        if (!갛.갂가())
+        if (!SudoAccess.IsGranted())
         {
             errorWindow.SetActive(true);
             errorWindow.transform.SetAsLastSibling();

@@ -1,9 +1,9 @@
 using UnityEngine;
 
-public static class 갛
+public static class SudoAccess
 {
     // the sudo password check: the right password records the sudo state
-    public static bool 갂각(string password)
+    public static bool CheckPassword(string password)
     {
         if (password != "unityos")
             return false;
@@ -12,7 +12,7 @@ public static class 갛
     }
 
     // whether the terminal's user is sudo
-    public static bool 갂가()
+    public static bool IsGranted()
     {
         return PlayerPrefs.GetInt("sudo") == 1;
     }
