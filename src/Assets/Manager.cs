@@ -1,13 +1,12 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using TMPro;
-using System.Runtime.CompilerServices;
 
 [OPS.Obfuscator.Attribute.NotObfuscatedCause("Class: Obfuscation of MonoBehaviours in Unity Assemblies got deactivated by settings.")]
 [OPS.Obfuscator.Attribute.NotObfuscatedCause("Namespace: Obfuscation of MonoBehaviours in Unity Assemblies got deactivated by settings.")]
 public class Manager : MonoBehaviour {
     [OPS.Obfuscator.Attribute.NotObfuscatedCause("Because of your defined Field obfuscation settings.")]
-    private static Manager w;
+    private static Manager instance;
 
     [OPS.Obfuscator.Attribute.NotObfuscatedCause("Because of compatibility component: Unity - Compatibility : The class is a Unity class (MonoBehaviour/...) and the setting 'Obfuscate Public unity fields' is deactivated.")]
     [OPS.Obfuscator.Attribute.NotObfuscatedCause("Because of your defined Field obfuscation settings.")]
@@ -28,10 +27,10 @@ public class Manager : MonoBehaviour {
     [OPS.Obfuscator.Attribute.NotObfuscatedCause("Belonging field gets skipped: Because of your defined Field obfuscation settings.")]
     public static Manager Instance {
         [OPS.Obfuscator.Attribute.NotObfuscatedCause("Belonging property gets skipped: Because of your defined Field obfuscation settings.")]
-        get { return w; }
+        get { return instance; }
         [OPS.Obfuscator.Attribute.NotObfuscatedCause("Because of your defined Method obfuscation settings.")]
         [OPS.Obfuscator.Attribute.NotObfuscatedCause("Belonging property gets skipped: Because of your defined Field obfuscation settings.")]
-        private set { w = value; }
+        private set { instance = value; }
     } 
 
     [OPS.Obfuscator.Attribute.NotObfuscatedCause("Because the method might be a gui method.")]
