@@ -38,24 +38,24 @@ public class BezierFollow : MonoBehaviour
 
 	private void FixedUpdate()
 	{
-		float num = this.convert(this.m.GetFloat("_VerticalTotalPosition"), 0f, 1.1f, 0f, 1f) * this.speed;
-		if (this.tParam != num)
+		float t = this.convert(this.m.GetFloat("_VerticalTotalPosition"), 0f, 1.1f, 0f, 1f) * this.speed;
+		if (this.tParam != t)
 		{
-			this.tParam = num;
-			Vector3 localPosition = this.routes[this.routeToGo].GetChild(0).localPosition;
-			Vector3 localPosition2 = this.routes[this.routeToGo].GetChild(1).localPosition;
-			Vector3 localPosition3 = this.routes[this.routeToGo].GetChild(2).localPosition;
-			Vector3 localPosition4 = this.routes[this.routeToGo].GetChild(3).localPosition;
-			this.objectPosition = Mathf.Pow(1f - this.tParam, 3f) * localPosition + 3f * Mathf.Pow(1f - this.tParam, 2f) * this.tParam * localPosition2 + 3f * (1f - this.tParam) * Mathf.Pow(this.tParam, 2f) * localPosition3 + Mathf.Pow(this.tParam, 3f) * localPosition4;
+			this.tParam = t;
+			Vector3 p0 = this.routes[this.routeToGo].GetChild(0).localPosition;
+			Vector3 p1 = this.routes[this.routeToGo].GetChild(1).localPosition;
+			Vector3 p2 = this.routes[this.routeToGo].GetChild(2).localPosition;
+			Vector3 p3 = this.routes[this.routeToGo].GetChild(3).localPosition;
+			this.objectPosition = Mathf.Pow(1f - this.tParam, 3f) * p0 + 3f * Mathf.Pow(1f - this.tParam, 2f) * this.tParam * p1 + 3f * (1f - this.tParam) * Mathf.Pow(this.tParam, 2f) * p2 + Mathf.Pow(this.tParam, 3f) * p3;
 			base.transform.position = this.objectPosition;
-			if (num > 0.8f)
+			if (t > 0.8f)
 			{
-				this.oppositeValue = 0.8f - this.CalculateChange(this.lastValue, num);
+				this.oppositeValue = 0.8f - this.CalculateChange(this.lastValue, t);
 				base.transform.localScale = new Vector2(this.startScale.x * (this.oppositeValue * 1.1f), this.startScale.y * (this.oppositeValue * 1.1f));
 			}
 			else
 			{
-				base.transform.localScale = new Vector2(this.startScale.x * (num * 1.1f), this.startScale.y * (num * 1.1f));
+				base.transform.localScale = new Vector2(this.startScale.x * (t * 1.1f), this.startScale.y * (t * 1.1f));
 			}
 			if (this.meshOrSprite)
 			{
@@ -97,7 +97,7 @@ public class BezierFollow : MonoBehaviour
 				}
 			}
 		}
-		this.lastValue = num;
+		this.lastValue = t;
 	}
 
 	[SerializeField]
