@@ -134,9 +134,7 @@ public class TerminalManager : MonoBehaviour
         PlayerPrefs.SetInt("sudo", 0);
         last_command = "";
         RectTransform rt = responseLine.GetComponent<RectTransform>();
-        Rect rect;
-        rect = rt.rect;
-        heightPad = rect.height + 6f;
+        heightPad = rt.rect.height + 6f;
         terminalInput.ActivateInputField();
         terminalInput.Select();
     }
